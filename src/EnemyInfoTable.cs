@@ -110,16 +110,14 @@ namespace StaticData
 							case "HPQuality":
 							if(reader.Read())
 							{
-								// double.Parse uses the current culture, so a locale with a comma
-								// decimal separator can read these values differently.
-								rev.HPQuality = double.Parse(reader.Value);
+								rev.HPQuality = double.Parse(reader.Value, System.Globalization.CultureInfo.InvariantCulture);
 							}
 							break;
 							
 							case "DEFQuality":
 							if(reader.Read())
 							{
-								rev.DEFQuality = double.Parse(reader.Value);
+								rev.DEFQuality = double.Parse(reader.Value, System.Globalization.CultureInfo.InvariantCulture);
 							}
 							break;
 						}

@@ -168,8 +168,7 @@ namespace StaticData
 			
 			iStageInfo enemyInfo 	= GetInfo[iStage];
 			
-			// int cube: overflows once x passes about 1290.
-			long iCoin 		= (long)((enemyInfo.TotalCoin[0] * (x  * x * x) + enemyInfo.TotalCoin[1] * (x * x) + (x  * enemyInfo.TotalCoin[2]) + enemyInfo.TotalCoin[3])*enemyInfo.TotalCoin[4]);
+			long iCoin 		= (long)((enemyInfo.TotalCoin[0] * ((long)x  * x * x) + enemyInfo.TotalCoin[1] * ((long)x * x) + (x  * enemyInfo.TotalCoin[2]) + enemyInfo.TotalCoin[3])*enemyInfo.TotalCoin[4]);
 		
 			return iCoin;
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace GameDefine
 {
@@ -19,7 +20,7 @@ namespace GameDefine
 
 		public static double[] ParseToDoubleArray(string text, char separator)
 		{
-			return Array.ConvertAll(ParseToStringArray(text, separator), double.Parse);
+			return Array.ConvertAll(ParseToStringArray(text, separator), value => double.Parse(value, CultureInfo.InvariantCulture));
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using Xunit;
 
@@ -18,6 +19,19 @@ public class TableTests
 		Assert.Equal(new BigInteger("98765432109876543210987"), enemy.HPPoint);
 		Assert.Equal(2.25, enemy.HPQuality);
 		Assert.Equal(1.0, enemy.DEFQuality);
+
+		// A comma-decimal locale still reads the table's dot decimals.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Assert.Equal(2.25, new EnemyInfoTable().GetInfo[2].HPQuality);
+			Assert.Equal(new BigInteger("882750"), new StageInfoTable().GetEnemyHP(250));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
@@ -159,6 +173,11 @@ public class TableTests
 		// x = 98 becomes 99 in row 0; x = 99 becomes 100 in row 1.
 		Assert.Equal(202, stages.GetEnemyCoin(98));
 		Assert.Equal(410, stages.GetEnemyCoin(99));
+
+		// x = 1300 on a row with A = 1: the cube passes int's range.
+		StageInfoTable cubic = new StageInfoTable();
+		cubic.GetInfo.Add(new iStageInfo { TotalCoin = new double[] { 1, 0, 0, 0, 1 } });
+		Assert.Equal(2197000000L, cubic.GetEnemyCoin(1299));
 
 		Assert.Equal(stages.GetEnemyRegenCount(3), stages.GetEnemyRegenCount(23));
 		Assert.Equal(1, stages.GetEnemyRegenCount(19));
