@@ -184,7 +184,7 @@ namespace StaticData
 							case "Relic00Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								// Zero or negative values are skipped, leaving that level's
 								// earlier value in place, so unused levels can stay blank.
 								if(iPoint > 0)
@@ -200,7 +200,7 @@ namespace StaticData
 							{
 								// Costs are read as 64-bit because upgrade costs can exceed the
 								// int range.
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[0].Cost.SetAt(iLevel - 1,iCost);
@@ -211,7 +211,7 @@ namespace StaticData
 							case "Relic01Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[1].Point.SetAt(iLevel - 1,iPoint);
@@ -222,7 +222,7 @@ namespace StaticData
 							case "Relic01Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[1].Cost.SetAt(iLevel - 1, iCost);
@@ -233,7 +233,7 @@ namespace StaticData
 							case "Relic02Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[2].Point.SetAt(iLevel - 1,iPoint);
@@ -244,7 +244,7 @@ namespace StaticData
 							case "Relic02Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[2].Cost.SetAt(iLevel - 1,iCost);
@@ -255,7 +255,7 @@ namespace StaticData
 							case "Relic03Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[3].Point.SetAt(iLevel - 1,iPoint);
@@ -266,7 +266,7 @@ namespace StaticData
 							case "Relic03Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[3].Cost.SetAt(iLevel - 1,iCost);
@@ -277,7 +277,7 @@ namespace StaticData
 							case "Relic04Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[4].Point.SetAt(iLevel - 1,iPoint);
@@ -288,7 +288,7 @@ namespace StaticData
 							case "Relic04Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[4].Cost.SetAt(iLevel - 1,iCost);
@@ -299,7 +299,7 @@ namespace StaticData
 							case "Relic05Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[5].Point.SetAt(iLevel - 1,iPoint);
@@ -310,7 +310,7 @@ namespace StaticData
 							case "Relic05Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[5].Cost.SetAt(iLevel - 1,iCost);
@@ -321,7 +321,7 @@ namespace StaticData
 							case "Relic06Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[6].Point.SetAt(iLevel - 1,iPoint);
@@ -332,7 +332,7 @@ namespace StaticData
 							case "Relic06Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[6].Cost.SetAt(iLevel - 1,iCost);
@@ -343,7 +343,7 @@ namespace StaticData
 							case "Relic07Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[7].Point.SetAt(iLevel - 1,iPoint);
@@ -354,7 +354,7 @@ namespace StaticData
 							case "Relic07Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[7].Cost.SetAt(iLevel - 1,iCost);
@@ -365,7 +365,7 @@ namespace StaticData
 							case "Relic08Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[8].Point.SetAt(iLevel - 1,iPoint);
@@ -376,7 +376,7 @@ namespace StaticData
 							case "Relic08Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[8].Cost.SetAt(iLevel - 1,iCost);
@@ -387,7 +387,7 @@ namespace StaticData
 							case "Relic09Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[9].Point.SetAt(iLevel - 1,iPoint);
@@ -398,7 +398,7 @@ namespace StaticData
 							case "Relic09Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[9].Cost.SetAt(iLevel - 1,iCost);
@@ -409,7 +409,7 @@ namespace StaticData
 							case "Relic10Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[10].Point.SetAt(iLevel - 1,iPoint);
@@ -420,7 +420,7 @@ namespace StaticData
 							case "Relic10Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[10].Cost.SetAt(iLevel - 1,iCost);
@@ -431,7 +431,7 @@ namespace StaticData
 							case "Relic11Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[11].Point.SetAt(iLevel - 1,iPoint);
@@ -442,7 +442,7 @@ namespace StaticData
 							case "Relic11Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[11].Cost.SetAt(iLevel - 1, iCost);
@@ -453,7 +453,7 @@ namespace StaticData
 							case "Relic12Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[12].Point.SetAt(iLevel - 1,iPoint);
@@ -464,7 +464,7 @@ namespace StaticData
 							case "Relic12Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[12].Cost.SetAt(iLevel - 1,iCost);
@@ -475,7 +475,7 @@ namespace StaticData
 							case "Relic13Stat":
 							if(reader.Read())
 							{
-								int iPoint = (Int32)Convert.ToInt32(reader.Value);
+								int iPoint = Convert.ToInt32(reader.Value);
 								if(iPoint > 0)
 								{
 									m_arrInfo[13].Point.SetAt(iLevel - 1,iPoint);
@@ -486,7 +486,7 @@ namespace StaticData
 							case "Relic13Cost":
 							if(reader.Read())
 							{
-								Int64 iCost = (long)Convert.ToInt64(reader.Value);
+								Int64 iCost = Convert.ToInt64(reader.Value);
 								if(iCost > 0)
 								{
 									m_arrInfo[13].Cost.SetAt(iLevel - 1,iCost);

@@ -119,7 +119,7 @@ namespace StaticData
 							case "StageNo":
 							if(reader.Read())
 							{
-								rev.StageNo = (ObscuredInt)int.Parse(reader.Value);
+								rev.StageNo = int.Parse(reader.Value);
 							}
 							break;				
 						
@@ -148,7 +148,7 @@ namespace StaticData
 			{
 				var rev = GetInfo[i];
 				
-				if ((int)rev.StageNo == stg) 
+				if (rev.StageNo == stg) 
 				{
 					data = rev;
 					found = true;

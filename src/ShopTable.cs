@@ -110,7 +110,7 @@ namespace StaticData
 							case "Cost":
 							if(reader.Read())
 							{
-								rev.Cost = (ObscuredInt)Convert.ToInt32(reader.Value);
+								rev.Cost = Convert.ToInt32(reader.Value);
 							}
 							break;				
 						}

@@ -117,7 +117,7 @@ namespace StaticData
 								// The per-level arrays are allocated here, so MaxLv must appear
 								// before Point, Cost and ManaPoint in each row, or those writes
 								// fail on null.
-								rev.MaxLv = (ObscuredInt)Convert.ToInt32(reader.Value);
+								rev.MaxLv = Convert.ToInt32(reader.Value);
 								rev.Point = new AntiHackIntArray(rev.MaxLv);
 								rev.Cost = new BigInteger[rev.MaxLv];
 								rev.ManaPoint = new AntiHackIntArray(rev.MaxLv); 
@@ -127,14 +127,14 @@ namespace StaticData
 							case "Cooltime":
 							if(reader.Read())
 							{
-								rev.Cooltime = (ObscuredInt)Convert.ToInt32(reader.Value);
+								rev.Cooltime = Convert.ToInt32(reader.Value);
 							}
 							break;
 							
 							case "GetLv":
 							if(reader.Read())
 							{
-								rev.GetLv = (ObscuredInt)Convert.ToInt32(reader.Value);
+								rev.GetLv = Convert.ToInt32(reader.Value);
 							}
 							break;
 							

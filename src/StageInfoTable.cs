@@ -134,7 +134,7 @@ namespace StaticData
 		/// </summary>
 		public BigInteger GetEnemyHP(long x)
 		{
-			int iStage 		= (int)((long)x / (long)100);
+			int iStage 		= (int)(x / 100);
 			if(iStage >= GetInfo.Count) {	iStage = GetInfo.Count - 1; }
 			
 			iStageInfo enemyInfo 	= GetInfo[iStage];
@@ -151,9 +151,9 @@ namespace StaticData
 			{
 				iHP		= (long)(iHP * enemyInfo.TotalHP[4]);
 			}
-			else if(enemyInfo.TotalHP[4] > 1.0d) { return BigInteger.Multiply((BigInteger)iHP, (BigInteger)(long)enemyInfo.TotalHP[4]); }
+			else if(enemyInfo.TotalHP[4] > 1.0d) { return BigInteger.Multiply(iHP, (long)enemyInfo.TotalHP[4]); }
 			
-			return (BigInteger)iHP;
+			return iHP;
 		}
 		
 		/// <summary>
@@ -163,7 +163,7 @@ namespace StaticData
 		public long GetEnemyCoin(int x)
 		{
 			x++;
-			int iStage 		= (int)(x / 100);
+			int iStage 		= x / 100;
 			if(iStage >= GetInfo.Count) {	iStage = GetInfo.Count - 1; }
 			
 			iStageInfo enemyInfo 	= GetInfo[iStage];
@@ -183,7 +183,7 @@ namespace StaticData
 		
 		public int GetEnemyDef(long x)
 		{
-			int iStage 		= (int)((long)x / (long)100);
+			int iStage 		= (int)(x / 100);
 			if(iStage >= GetInfo.Count) {	iStage = GetInfo.Count - 1; }
 			
 			iStageInfo enemyInfo 	= GetInfo[iStage];

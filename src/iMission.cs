@@ -47,7 +47,7 @@ namespace StaticData
 		
 		public int GetCount()
 		{
-			return Define._mission.At(ID) & (int)0xffff;		
+			return Define._mission.At(ID) & 0xffff;		
 		}
 		
 		public void SetCount(int cnt)
