@@ -36,10 +36,9 @@ namespace StaticData
 		
 		public void SetState(eState state)
 		{
-			int state1 = (int)state;
-			int count	= Define._mission.At(ID);
+			int slot	= Define._mission.At(ID);
 			// Keeps the count bits and replaces only the state.
-			Define._mission.SetAt(ID, (count & 0xffff) | (state1 << 16));
+			Define._mission.SetAt(ID, (slot & 0xffff) | ((int)state << 16));
 
 			// Save
 			Define.Instance.save_information("Bx", false);
@@ -52,9 +51,9 @@ namespace StaticData
 		
 		public void SetCount(int cnt)
 		{
-			int count = Define._mission.At(ID);
+			int slot = Define._mission.At(ID);
 			// cnt is not masked, so a value above 0xffff or below 0 overwrites the state bits.
-			Define._mission.SetAt(ID, (int)((count & 0xffff0000L) | cnt));
+			Define._mission.SetAt(ID, (int)((slot & 0xffff0000L) | cnt));
 
 			// Save
 			Define.Instance.save_information("Bx", false);
