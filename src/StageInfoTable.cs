@@ -176,7 +176,7 @@ namespace StaticData
 		public int GetEnemyRegenCount(int x)
 		{
 			// A negative x gives a negative index and throws.
-			int idx = x % 20;
+			int idx = x % m_arrRegen.Length;
 			
 			return m_arrRegen[idx];
 		}
